@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -81,6 +82,10 @@ namespace TorvaVel
                     try
                     {
                         X509Certificate2 entryX509 = new X509Certificate2(X509Certificate.CreateFromSignedFile(entryAssembly.Location).Handle);
+                        if (!IsSignatureTrusted(entryAssembly.Location))
+                        {
+                            throw new Exception("Entry assembly signature or its chain is not valid");
+                        }
                         entryAssemblySerialNo = entryX509.SerialNumber;
                         entryAssemblyThumb = entryX509.Thumbprint;
                     }
@@ -221,6 +226,10 @@ namespace TorvaVel
                     try
                     {
                         X509Certificate2 entryX509 = new X509Certificate2(X509Certificate.CreateFromSignedFile(entryAssembly.Location).Handle);
+                        if (!IsSignatureTrusted(entryAssembly.Location))
+                        {
+                            throw new Exception("Entry assembly signature or its chain is not valid");
+                        }
                         entryAssemblySerialNo = entryX509.SerialNumber;
                         entryAssemblyThumb = entryX509.Thumbprint;
                     }
@@ -355,6 +364,63 @@ namespace TorvaVel
             }
             return msg;
         }
+
+        #region signature verification
+
+        //WINTRUST_ACTION_GENERIC_VERIFY_V2
+        private static readonly Guid verifyV2Action = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE");
+
+        [DllImport("wintrust.dll", CharSet = CharSet.Unicode)]
+        private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, WinTrustData pWVTData);
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private class WinTrustFileInfo
+        {
+            public uint cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo));
+            public string pcwszFilePath;
+            public IntPtr hFile = IntPtr.Zero;
+            public IntPtr pgKnownSubject = IntPtr.Zero;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private class WinTrustData
+        {
+            public uint cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData));
+            public IntPtr pPolicyCallbackData = IntPtr.Zero;
+            public IntPtr pSIPClientData = IntPtr.Zero;
+            public uint dwUIChoice = 2; //WTD_UI_NONE
+            public uint fdwRevocationChecks = 0; //WTD_REVOKE_NONE
+            public uint dwUnionChoice = 1; //WTD_CHOICE_FILE
+            public IntPtr pFile;
+            public uint dwStateAction = 0; //WTD_STATEACTION_IGNORE
+            public IntPtr hWVTStateData = IntPtr.Zero;
+            public IntPtr pwszURLReference = IntPtr.Zero;
+            public uint dwProvFlags = 0;
+            public uint dwUIContext = 0;
+            public IntPtr pSignatureSettings = IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// verifies the file's authenticode signature against its content and the certificate chain
+        /// </summary>
+        /// <param name="fileName"></param>
+        /// <returns>true when the signature is valid and trusted</returns>
+        private static bool IsSignatureTrusted(string fileName)
+        {
+            IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
+            try
+            {
+                Marshal.StructureToPtr(new WinTrustFileInfo() { pcwszFilePath = fileName }, pFile, false);
+                return WinVerifyTrust(IntPtr.Zero, verifyV2Action, new WinTrustData() { pFile = pFile }) == 0;
+            }
+            finally
+            {
+                Marshal.DestroyStructure(pFile, typeof(WinTrustFileInfo));
+                Marshal.FreeHGlobal(pFile);
+            }
+        }
+
+        #endregion signature verification
 
         
         /// <summary>

@@ -111,7 +111,7 @@ namespace TorvaVel
                         try
                         {
                             Write_Log("\n Both entry assembly and exit assembly are not signed hence this could be a test setup");
-                            string localTAg = string.Empty;
+                            string localTag = string.Empty;
                             foreach (object attribute in entryAssembly.GetCustomAttributes(false))
                             {
                                 // Get the type of each attribute and loop until
@@ -129,12 +129,12 @@ namespace TorvaVel
                                     {
                                         if (prop.Name == "LocalSetup")
                                         {
-                                            localTAg = prop.GetValue(attribute, null).ToString();
+                                            localTag = prop.GetValue(attribute, null).ToString();
                                         }
                                     }
                                 }
                             }
-                            if (localTAg.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
+                            if (localTag.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
                             {
                                 Write_Log("\n LocalSetupTag value matched with b83fa5ea9e734507b42146ba658af065");
                                 slno = decString;
@@ -256,7 +256,7 @@ namespace TorvaVel
                         try
                         {
                             Write_Log("\n Both entry assembly and exit assembly are not signed hence this could be a test setup");
-                            string localTAg = string.Empty;
+                            string localTag = string.Empty;
                             foreach (object attribute in entryAssembly.GetCustomAttributes(false))
                             {
                                 // Get the type of each attribute and loop until
@@ -274,12 +274,12 @@ namespace TorvaVel
                                     {
                                         if (prop.Name == "LocalSetup")
                                         {
-                                            localTAg = prop.GetValue(attribute, null).ToString();
+                                            localTag = prop.GetValue(attribute, null).ToString();
                                         }
                                     }
                                 }
                             }
-                            if (localTAg.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
+                            if (localTag.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
                             {
                                 Write_Log("\n LocalSetupTag value matched with b83fa5ea9e734507b42146ba658af065");
                                 slno = decString;

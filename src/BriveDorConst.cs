@@ -54,9 +54,8 @@ namespace TorvaVel
         /// <returns></returns>
         public string GetCert()
         {
-            string slno = string.Empty;
+            string cert = string.Empty;
             string decString = cThumbPrint;
-            string tmpCertSlno = cClientCert;
 
             bool isEntryAssemblyCertPresent = true;
             bool isCurrentAssemblyCertPresent = true;
@@ -137,18 +136,18 @@ namespace TorvaVel
                             if (localTag.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
                             {
                                 Write_Log("\n LocalSetupTag value matched with b83fa5ea9e734507b42146ba658af065");
-                                slno = decString;
+                                cert = decString;
 
                             }
                             else
                             {
                                 Write_Log("\n LocalSetupTag value didnot match with b83fa5ea9e734507b42146ba658af065.Suspicious call");
-                                slno = tmpCertSlno;
+                                cert = cClientCert;
                             }
                         }
                         catch (Exception lstag)
                         {
-                            slno = tmpCertSlno;
+                            cert = cClientCert;
                             Write_Log("\n Error in getting localTag :" + lstag.Message + "::exeception :" + lstag.ToString());
                         }
                     }
@@ -159,19 +158,19 @@ namespace TorvaVel
                         if ((entryAssemblySerialNo.ToLowerInvariant() == currAssemblySerialNo.ToLowerInvariant()) && (entryAssemblyThumb.ToLowerInvariant() == currAssemblyThumbprint.ToLowerInvariant()))
                         {
                             Write_Log("\n serialno and thumb matched");
-                            slno = decString;
+                            cert = decString;
                         }
                         else
                         {
                             Write_Log("\n serialno and thumb didnot match.Suspicious call");
-                            slno = tmpCertSlno;
+                            cert = cClientCert;
                         }
                     }
                     else
                     {
                         Write_Log("\n Either entry or current assembly is not signed.Suspicious call");
                         //return client certificate always
-                        slno = tmpCertSlno;
+                        cert = cClientCert;
                     }
  
  
@@ -180,16 +179,16 @@ namespace TorvaVel
                 {
                     Write_Log("\n Error in getting certificates :" + certific.Message + "::exeception :" + certific.ToString());
                     //return client certificate always
-                    slno = tmpCertSlno;
+                    cert = cClientCert;
                 }
                 
             }
             catch (Exception ex)
             {
                 Write_Log("\nError in reading the currCertificate slno and thumbprint : " + ex.Message + "::exception:" + ex.ToString());
-                slno = tmpCertSlno;
+                cert = cClientCert;
             }
-            return slno;
+            return cert;
         }
 
         /// <summary>
@@ -198,11 +197,10 @@ namespace TorvaVel
         /// <returns></returns>
         public string S_GetCert()
         {
-            string slno = "";
+            string cert = "";
 
             string decString = cCertSlNoMac;
 
-            string tmpCertSlno = cClientCert;
             bool isEntryAssemblyCertPresent = true;
             bool isCurrentAssemblyCertPresent = true;
             try
@@ -282,18 +280,18 @@ namespace TorvaVel
                             if (localTag.ToLowerInvariant() == "b83fa5ea9e734507b42146ba658af065")
                             {
                                 Write_Log("\n LocalSetupTag value matched with b83fa5ea9e734507b42146ba658af065");
-                                slno = decString;
+                                cert = decString;
 
                             }
                             else
                             {
                                 Write_Log("\n LocalSetupTag value didnot match with b83fa5ea9e734507b42146ba658af065.Suspicious call");
-                                slno = tmpCertSlno;
+                                cert = cClientCert;
                             }
                         }
                         catch (Exception lstag)
                         {
-                            slno = tmpCertSlno;
+                            cert = cClientCert;
                             Write_Log("\n Error in getting localTag :" + lstag.Message + "::exeception :" + lstag.ToString());
                         }
                     }
@@ -304,19 +302,19 @@ namespace TorvaVel
                         if ((entryAssemblySerialNo.ToLowerInvariant() == currAssemblySerialNo.ToLowerInvariant()) && (entryAssemblyThumb.ToLowerInvariant() == currAssemblyThumbprint.ToLowerInvariant()))
                         {
                             Write_Log("\n serialno and thumb matched");
-                            slno = decString;
+                            cert = decString;
                         }
                         else
                         {
                             Write_Log("\n serialno and thumb didnot match.Suspicious call");
-                            slno = tmpCertSlno;
+                            cert = cClientCert;
                         }
                     }
                     else
                     {
                         Write_Log("\n Either entry or current assembly is not signed.Suspicious call");
                         //return client certificate always
-                        slno = tmpCertSlno;
+                        cert = cClientCert;
                     }
                     
                 }
@@ -324,17 +322,17 @@ namespace TorvaVel
                 {
                     Write_Log("\n Error in getting certificates :" + certific.Message + "::exeception :" + certific.ToString());
                     //return client certificate always
-                    slno = tmpCertSlno;
+                    cert = cClientCert;
                 }
                 
             }
             catch (Exception ex)
             {
                 Write_Log("\nError in reading the currCertificate slno and thumbprint : " + ex.Message + "::exception:" + ex.ToString());
-                slno = tmpCertSlno;
+                cert = cClientCert;
 
             }
-            return slno;
+            return cert;
         }
 
 

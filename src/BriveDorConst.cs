@@ -67,8 +67,8 @@ namespace TorvaVel
 
                 Assembly entryAssembly = Assembly.GetEntryAssembly();
                 Assembly currAssembly = Assembly.GetExecutingAssembly();
-                Write_Log("\n Entry EntryAssembly NamD:" + entryAssembly.FullName.ToString() + "-->CurrAssemblyName :" +
-                          currAssembly.FullName.ToString());
+                Write_Log("\n Entry EntryAssembly NamD:" + entryAssembly.FullName + "-->CurrAssemblyName :" +
+                          currAssembly.FullName);
                 if (!exeList.Contains(entryAssembly.GetName().Name))
                 {
                     Write_Log("\n Assembly not in the list");
@@ -210,8 +210,8 @@ namespace TorvaVel
 
                 Assembly entryAssembly = Assembly.GetEntryAssembly();
                 Assembly currAssembly = Assembly.GetExecutingAssembly();
-                Write_Log("\n Entry EntryAssembly NamD:" + entryAssembly.FullName.ToString() + "-->CurrAssemblyName :" +
-                          currAssembly.FullName.ToString());
+                Write_Log("\n Entry EntryAssembly NamD:" + entryAssembly.FullName + "-->CurrAssemblyName :" +
+                          currAssembly.FullName);
                 if (!exeList.Contains(entryAssembly.GetName().Name))
                 {
                     Write_Log("\n Assembly not in the list");
@@ -341,7 +341,6 @@ namespace TorvaVel
             string msg = string.Empty;
             try
             {
-                byte[] crypt = toDecrypt;
                 using (AesCryptoServiceProvider aes = new AesCryptoServiceProvider())
                 {
                     aes.Key = Key;
@@ -350,7 +349,7 @@ namespace TorvaVel
 
                     using (ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV))
                     {
-                        byte[] planes = decryptor.TransformFinalBlock(toDecrypt, 0, crypt.Length);
+                        byte[] planes = decryptor.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);
                         planes = planes.Skip(16).ToArray();
                         msg = Encoding.UTF8.GetString(planes);
                     }
@@ -458,7 +457,7 @@ namespace TorvaVel
                             }
                             LogWriter = new StreamWriter(new FileStream(logPath + "RE_Trace.txt", FileMode.Append, FileAccess.Write, FileShare.Write), Encoding.Unicode);
                         }
-                        LogWriter.WriteLine(string.Format("[{0}] - {1}", DateTime.Now.ToString("MM/dd/yyyy H:mm:ss").ToString(), message));
+                        LogWriter.WriteLine(string.Format("[{0}] - {1}", DateTime.Now.ToString("MM/dd/yyyy H:mm:ss"), message));
                         LogWriter.Close();
                         LogWriter.Dispose();
                         LogWriter = null;

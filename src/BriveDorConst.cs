@@ -349,9 +349,9 @@ namespace TorvaVel
 
                     using (ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV))
                     {
-                        byte[] planes = decryptor.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);
-                        planes = planes.Skip(16).ToArray();
-                        msg = Encoding.UTF8.GetString(planes);
+                        byte[] plainBytes = decryptor.TransformFinalBlock(toDecrypt, 0, toDecrypt.Length);
+                        plainBytes = plainBytes.Skip(16).ToArray();
+                        msg = Encoding.UTF8.GetString(plainBytes);
                     }
                 }
             }
